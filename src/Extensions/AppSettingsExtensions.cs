@@ -1,0 +1,18 @@
+using System;
+
+namespace Utility.Extensions
+{
+    public static class AppSettingsExtensions
+    {
+        public static int GetPorcExcesso()
+        {
+            int porc = 5;
+            string porcString = Convert.ToString(System.Configuration.ConfigurationManager.AppSettings["PorcExcesso"]);
+
+            if (!int.TryParse(porcString, out porc))
+                porc = 5;
+
+            return porc;
+        }
+    }
+}
