@@ -83,31 +83,32 @@ namespace Utility.Security
         public virtual byte[] GetKey()
         {
             string saltValue = string.Empty;
+            string chave = _key;
 
             if (_algorithm.LegalKeySizes.Length > 0)
             {
-                int keySize = _key.Length * 8;
+                int keySize = chave.Length * 8;
                 int minSize = _algorithm.LegalKeySizes[0].MinSize;
                 int maxSize = _algorithm.LegalKeySizes[0].MaxSize;
                 int skipSize = _algorithm.LegalKeySizes[0].SkipSize;
 
                 if (keySize > maxSize)
                 {
-                    _key = _key.Substring(0, maxSize / 8);
+                    chave = chave.Substring(0, maxSize / 8);
                 }
                 else if (keySize < maxSize)
                 {
                     int validSize = (keySize <= minSize) ? minSize : (keySize - (keySize % skipSize) + skipSize);
                     if (keySize < validSize)
                     {
-                        _key = _key.PadRight(validSize / 8, '*');
+                        chave = chave.PadRight(validSize / 8, '*');
                     }
                 }
             }
 
-            PasswordDeriveBytes key = new PasswordDeriveBytes(_key, Encoding.ASCII.GetBytes(saltValue));
+            PasswordDeriveBytes key = new PasswordDeriveBytes(chave, Encoding.ASCII.GetBytes(saltValue));
 
-            return key.GetBytes(_key.Length);
+            return key.GetBytes(chave.Length);
         }
 
         /// <summary>
