@@ -6,6 +6,11 @@ namespace Utility.Comunication
 
     public static class Texto
     {
+        static Texto()
+        {
+            Encoding.RegisterProvider(CodePagesEncodingProvider.Instance);
+        }
+
         public static string RemoverAcentos(this string input)
         {
             if (string.IsNullOrEmpty(input))
