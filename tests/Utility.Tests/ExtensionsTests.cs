@@ -33,9 +33,17 @@ namespace Utility.Tests
         [Fact]
         public void Distancia()
         {
+            CultureInfo cultura = CultureInfo.CurrentCulture;
             CultureInfo.CurrentCulture = new CultureInfo("pt-BR");
-            Assert.Equal("999,50m", 999.5.Distancia());
-            Assert.Equal("1.234,57Km", 1234567.0.Distancia());
+            try
+            {
+                Assert.Equal("999,50m", 999.5.Distancia());
+                Assert.Equal("1.234,57Km", 1234567.0.Distancia());
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = cultura;
+            }
         }
 
         [Fact]
