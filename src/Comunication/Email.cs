@@ -87,7 +87,7 @@ namespace Utility.Comunication
         {
             var mensagem = new MailMessage();
 
-            List<string> emailDestinatarios = emailDestinatario.Split(';').ToList();
+            List<string> emailDestinatarios = emailDestinatario.Split(';').Where(e => !String.IsNullOrWhiteSpace(e)).ToList();
             foreach (string emailDesti in emailDestinatarios)
             {
                 MailAddress paraReceber = new MailAddress(emailDesti);
@@ -124,7 +124,7 @@ namespace Utility.Comunication
         {
             var mensagem = new MailMessage();
 
-            List<string> emailDestinatarios = emailDestinatario.Split(';').ToList();
+            List<string> emailDestinatarios = emailDestinatario.Split(';').Where(e => !String.IsNullOrWhiteSpace(e)).ToList();
             foreach (string emailDesti in emailDestinatarios)
             {
                 MailAddress paraReceber = new MailAddress(emailDesti);

@@ -132,6 +132,19 @@ namespace Utility.Tests
         }
 
         [Fact]
+        public void IgnoraEnderecosEmBranco()
+        {
+            string assunto = "Lista " + Guid.NewGuid().ToString("N");
+            string anexo = "anexo-" + Guid.NewGuid().ToString("N") + ".txt";
+
+            Assert.True(new Email().enviaEmail(assunto, "<p>Oi</p>", " a@example.com ; b@example.com; "));
+            Assert.True(new Email().enviaEmail(anexo, "<p>Oi</p>", "a@example.com;", new byte[] { 65 }));
+
+            Assert.Matches(@"(?m)^To: a@example\.com, b@example\.com\r?$", Mensagem(assunto));
+            Assert.Matches(@"(?m)^To: a@example\.com\r?$", Mensagem(anexo));
+        }
+
+        [Fact]
         public void EnviaArquivoAnexo()
         {
             string assunto = "relatorio-" + Guid.NewGuid().ToString("N") + ".txt";
