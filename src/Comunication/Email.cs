@@ -110,13 +110,19 @@ namespace Utility.Comunication
             //Erros de comunica???es n?o disparados
             try
             {
-                SmtpClient smtp = new SmtpClient();
-                smtp.Send(mensagem);
+                using (SmtpClient smtp = new SmtpClient())
+                {
+                    smtp.Send(mensagem);
+                }
                 return true;
             }
             catch
             {
                 return false;
+            }
+            finally
+            {
+                mensagem.Dispose();
             }
         }
 
@@ -153,13 +159,19 @@ namespace Utility.Comunication
             //Erros de comunica???es n?o disparados
             try
             {
-                SmtpClient smtp = new SmtpClient();
-                smtp.Send(mensagem);
+                using (SmtpClient smtp = new SmtpClient())
+                {
+                    smtp.Send(mensagem);
+                }
                 return true;
             }
             catch
             {
                 return false;
+            }
+            finally
+            {
+                mensagem.Dispose();
             }
         }
     }
