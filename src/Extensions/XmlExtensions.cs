@@ -63,11 +63,10 @@ public static class XmlExtensions
         {
             XmlSerializer serializados = new XmlSerializer(typeof(T));
 
-            FileStream arquivo = File.Create(caminhoXml);
-
-            serializados.Serialize(arquivo, sender);
-
-            arquivo.Close();
+            using (FileStream arquivo = File.Create(caminhoXml))
+            {
+                serializados.Serialize(arquivo, sender);
+            }
 
             return sender;
         }
