@@ -92,9 +92,7 @@ namespace Utility.Comunication
 
         public bool HasResponseKinds(params ResponseKind[] responseKind)
         {
-            var result = false;
-            result = Exceptions.Where(a => responseKind.Contains(a.Kind)).Count() > 0;
-            return result;
+            return Exceptions.Where(a => responseKind.Contains(a.Kind)).Count() > 0;
         }
 
         #endregion NewMethod

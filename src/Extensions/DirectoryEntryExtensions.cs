@@ -15,10 +15,8 @@ namespace Utility.Extensions
         /// <returns>Valor da caracteristica da propriedade</returns>
         public static string GetProperty(this SearchResult principal, string property)
         {
-            var directoryPrincipal = principal;
-
-            if (directoryPrincipal.Properties.Contains(property))
-                return directoryPrincipal.Properties[property][0].ToString();
+            if (principal.Properties.Contains(property))
+                return principal.Properties[property][0].ToString();
             else
                 return string.Empty;
         }

@@ -31,11 +31,7 @@ public static class XmlExtensions
 
                 XmlSerializer serializados = new XmlSerializer(typeof(T));
 
-                object objeto = serializados.Deserialize(xmlTextReader);
-
-                sender = (T)objeto;
-
-                return sender;
+                return (T)serializados.Deserialize(xmlTextReader);
             }
             else // Cria o arquivo xml
             {
