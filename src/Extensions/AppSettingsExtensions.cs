@@ -1,5 +1,3 @@
-using System;
-
 namespace Utility.Extensions
 {
     public static class AppSettingsExtensions
@@ -7,7 +5,7 @@ namespace Utility.Extensions
         public static int GetPorcExcesso()
         {
             int porc = 5;
-            string porcString = Convert.ToString(System.Configuration.ConfigurationManager.AppSettings["PorcExcesso"]);
+            string porcString = System.Configuration.ConfigurationManager.AppSettings["PorcExcesso"];
 
             if (!int.TryParse(porcString, out porc))
                 porc = 5;
