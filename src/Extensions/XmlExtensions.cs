@@ -29,9 +29,9 @@ public static class XmlExtensions
                 xmlTextReader = new XmlTextReader(caminhoXml);
                 xmlTextReader.XmlResolver = null;
 
-                XmlSerializer serializados = new XmlSerializer(typeof(T));
+                XmlSerializer serializador = new XmlSerializer(typeof(T));
 
-                return (T)serializados.Deserialize(xmlTextReader);
+                return (T)serializador.Deserialize(xmlTextReader);
             }
             else // Cria o arquivo xml
             {
@@ -57,11 +57,11 @@ public static class XmlExtensions
     {
         try
         {
-            XmlSerializer serializados = new XmlSerializer(typeof(T));
+            XmlSerializer serializador = new XmlSerializer(typeof(T));
 
             using (FileStream arquivo = File.Create(caminhoXml))
             {
-                serializados.Serialize(arquivo, sender);
+                serializador.Serialize(arquivo, sender);
             }
 
             return sender;
@@ -96,7 +96,7 @@ public static class XmlExtensions
         xmlDocu.XmlResolver = null;
         xmlDocu.InnerXml = xml;
 
-        XmlSerializer stx = new XmlSerializer(typeof(T));
+        XmlSerializer serializador = new XmlSerializer(typeof(T));
 
         var res = default(T);
 
@@ -104,7 +104,7 @@ public static class XmlExtensions
         {
             using (TextReader reader = new StringReader(xml))
             {
-                res = (T)stx.Deserialize(reader);
+                res = (T)serializador.Deserialize(reader);
             }
         }
         catch
