@@ -65,19 +65,19 @@ namespace Utility.Comunication
             Destinatario = "";
         }
 
-        public Email(string corpo, string assunto_, string emailDestinatario)
+        public Email(string corpo, string assunto, string emailDestinatario)
         {
             Destinatario = "";
-            Assunto = assunto_;
+            Assunto = assunto;
             CorpoEmail = corpo;
             EmailDestinario = emailDestinatario;
             File = null;
         }
 
-        public Email(string corpo, string assunto_, string emailDestinatario, byte[] file)
+        public Email(string corpo, string assunto, string emailDestinatario, byte[] file)
         {
             Destinatario = "";
-            Assunto = assunto_;
+            Assunto = assunto;
             CorpoEmail = corpo;
             EmailDestinario = emailDestinatario;
             File = file;
