@@ -107,7 +107,7 @@ namespace Utility.Comunication
             //Codificacao do corpo da mensagem
             mensagem.BodyEncoding = Encoding.GetEncoding("ISO-8859-1");
 
-            //Erros de comunica???es n?o disparados
+            //Erros de comunicações não disparados
             try
             {
                 using (SmtpClient smtp = new SmtpClient())
@@ -156,7 +156,7 @@ namespace Utility.Comunication
             //Codificacao do corpo da mensagem
             mensagem.BodyEncoding = Encoding.GetEncoding("ISO-8859-1");
 
-            //Erros de comunica???es n?o disparados
+            //Erros de comunicações não disparados
             try
             {
                 using (SmtpClient smtp = new SmtpClient())
