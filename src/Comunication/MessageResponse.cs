@@ -73,7 +73,7 @@ namespace Utility.Comunication
 
         #endregion Exceptions
 
-        #region NewMethod
+        #region ResponseKinds
 
         public bool HasErrors()
         {
@@ -95,6 +95,6 @@ namespace Utility.Comunication
             return Exceptions.Where(a => responseKind.Contains(a.Kind)).Count() > 0;
         }
 
-        #endregion NewMethod
+        #endregion ResponseKinds
     }
 }
